@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Confirming opens the device mail app with a set recipient and subject.
+/// </summary>
+public class FeedbackRequestModal : BaseModal
+{
+    public const string PA_MO_FEEDBACK_TARGET = "feedback@game-studio.example";
+    public const string PA_MO_FEEDBACK_SUBJECT = "Feedback for Pocket Arcade";
+    public const string PA_MO_FEEDBACK_BODY = "";
+
+    public override void Confirm()
+    {
+        // The base call records the action before the mail app takes focus.
+        base.Confirm();
+        SendFeedback();
+    }
+
+    private void SendFeedback()
+    {
+        string mailto = PA_MO_FEEDBACK_TARGET;
+        // The subject is URL-escaped so spaces survive in the mailto query.
+        string escapedSubject = WWW.EscapeURL(PA_MO_FEEDBACK_SUBJECT);
+        string escapedBody = WWW.EscapeURL(string.Empty);
+        
+        Application.OpenURL("mailto:" + mailto + "?subject=" + escapedSubject + "&body=" + escapedBody);
+    }
+}
