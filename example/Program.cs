@@ -1,0 +1,96 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The host's part: loads the scene, runs its frames and reads the player's commands, one a line.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        Scene.Load();
+        Console.WriteLine("ready: type a command (wait, click, type, state, quit)");
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            try { Console.Write(Run(line)); }
+            catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+            if (line.Trim() == "quit") break;
+        }
+    }
+
+    /// <summary>Runs one command and returns what it printed.</summary>
+    public static string Run(string line)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { Execute(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    static void Execute(string[] words)
+    {
+        if (words.Length == 0) return;
+        switch (words[0])
+        {
+            case "wait": Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
+            case "click": Click(Find(words[1]), words[2], words.Skip(3).ToArray()); break;
+            case "type":
+                InputField field = Find(words[1]).GetComponent<InputField>();
+                field.text = string.Join(" ", words.Skip(2));
+                field.onEndEdit.Invoke(field.text);
+                break;
+            case "state": State(); break;
+            case "quit": Host.Quit(); break;
+            default: Console.WriteLine("unknown command: " + words[0]); break;
+        }
+    }
+
+    static GameObject Find(string name)
+    {
+        GameObject go = Host.Objects.FirstOrDefault(o => o.name == name);
+        if (go == null) throw new ArgumentException("no object " + name);
+        return go;
+    }
+
+    /// <summary>A button's OnClick entry: METHOD on the object's component that has it.</summary>
+    static void Click(GameObject target, string method, string[] args)
+    {
+        var calls = from c in target.GetComponents<Component>()
+                    from m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+                    where m.Name == method && m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length
+                    orderby m.GetParameters().Length
+                    select new { c, m };
+        var call = calls.FirstOrDefault();
+        if (call == null) throw new ArgumentException("no method " + method + " on " + target.name);
+        ParameterInfo[] parameters = call.m.GetParameters();
+        object[] values = parameters.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : Type.Missing).ToArray();
+        call.m.Invoke(call.c, BindingFlags.DoNotWrapExceptions, null, values, CultureInfo.InvariantCulture);
+    }
+
+    static object Convert(string arg, Type type)
+    {
+        if (type.IsEnum) return Enum.Parse(type, arg);
+        if (typeof(Component).IsAssignableFrom(type)) return Find(arg).GetComponents<Component>().First(type.IsInstanceOfType);
+        if (type == typeof(GameObject)) return Find(arg);
+        return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
+    }
+
+    static void State()
+    {
+        SoundManager sound = Host.Objects.Select(o => o.GetComponent<SoundManager>()).First(s => s != null);
+        Console.WriteLine("music " + (sound.IsMusicEnabled ? "on" : "off") + ", effects " + (sound.IsSoundEffectEnabled ? "on" : "off"));
+        Console.WriteLine("sources: " + string.Join("; ", sound.GetComponentsInChildren<AudioSource>()
+            .Select(s => s.name + " " + (s.clip == null ? "-" : s.clip.name) + (s.isPlaying ? " playing" : ""))));
+        Console.WriteLine("materials: " + string.Join(", ", Scene.materials.Select(m => m.name + " bump " + m.GetFloat("_BumpScale"))));
+        Console.WriteLine("coin counter: " + PACurrencySpawner.Instance.coinText.text);
+    }
+}
