@@ -15,7 +15,7 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Scene.Load();
-        Console.WriteLine("ready: type a command (wait, click, type, state, quit)");
+        Console.WriteLine("ready: type a command (start, flick, pause, resume, stop, wait, click, type, state, quit)");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -48,10 +48,37 @@ public static class Program
                 field.text = string.Join(" ", words.Skip(2));
                 field.onEndEdit.Invoke(field.text);
                 break;
+            case "start": Click(Find("HoopMachine"), "StartGame", words.Skip(1).ToArray()); break;
+            case "pause": Click(Find("HoopMachine"), "PauseGame", words.Skip(1).ToArray()); break;
+            case "resume": Click(Find("HoopMachine"), "ResumeGame", words.Skip(1).ToArray()); break;
+            case "stop": Click(Find("HoopMachine"), "StopGame", words.Skip(1).ToArray()); break;
+            case "flick":
+                float[] p = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                Flick(new Vector3(p[0], p[1], 0), new Vector3(p[2], p[3], 0));
+                break;
             case "state": State(); break;
             case "quit": Host.Quit(); break;
             default: Console.WriteLine("unknown command: " + words[0]); break;
         }
+    }
+
+    /// <summary>The finger presses at one point, drags to the other over a few frames and lets go;
+    /// a ball that the game has thrown then flies until it has landed.</summary>
+    static void Flick(Vector3 from, Vector3 to)
+    {
+        var ready = Find("BallManager").GetComponent<BallManager>().balls.Where(b => !b.IsThrown).ToList();
+        Input.mousePosition = from;
+        Input.SetMouseButton(true);
+        Host.Step();
+        for (int i = 1; i <= 3; i++)
+        {
+            Input.mousePosition = Vector3.Lerp(from, to, i / 3f);
+            Host.Step();
+        }
+        Input.SetMouseButton(false);
+        Host.Step();
+        foreach (Ball ball in ready.Where(b => b.IsThrown)) Flight.Throw(ball);
+        while (Flight.Flying) Host.Step();
     }
 
     static GameObject Find(string name)
@@ -92,5 +119,16 @@ public static class Program
             .Select(s => s.name + " " + (s.clip == null ? "-" : s.clip.name) + (s.isPlaying ? " playing" : ""))));
         Console.WriteLine("materials: " + string.Join(", ", Scene.materials.Select(m => m.name + " bump " + m.GetFloat("_BumpScale"))));
         Console.WriteLine("coin counter: " + PACurrencySpawner.Instance.coinText.text);
+
+        HoopGameManager game = Find("GameManager").GetComponent<HoopGameManager>();
+        BallDetector detector = Find("Hoop").GetComponent<BallDetector>();
+        BonusManager bonus = Find("BonusManager").GetComponent<BonusManager>();
+        Console.WriteLine("game " + (game.machine.IsStarted ? "started" : "not started") + ", score " + game.Score + ", time " + game.timerText.text
+            + ", streak " + Scene.Get(detector, "_ballOnStreak") + ", fire " + (detector.lightManager.fireLights[0].activeSelf ? "on" : "off"));
+        Console.WriteLine("balls: " + string.Join(", ", game.ballManager.balls.Select(b => b.BallType + (b.IsThrown ? " (thrown)" : ""))));
+        PrizeItem prize = (bool)Scene.Get(bonus, "_isShowing") ? (PrizeItem)Scene.Get(bonus, "_currentPrizeShown") : null;
+        Console.WriteLine("bonus round " + (bonus.IsActivated ? "on" : "off") + (prize != null ? ", prize " + prize.key : "") + "; won this game: " + game.CoinsEarned + " coins, " + game.PrizesCollected + " prizes");
+        PlayerData data = AccountManager.Instance.SaveData;
+        Console.WriteLine("coins " + data.Coins + ", prizes: " + string.Join(", ", data.CollectedPrizes) + "; stats: " + string.Join(", ", data.Stats.Select(s => s.Key + "=" + s.Value)));
     }
 }

@@ -7,6 +7,26 @@ using System.Collections.Generic;
 [Serializable]
 public class PlayerData
 {
+    public int Coins;
     public bool IsMusicEnabled = true;
     public bool IsSFXEnabled = true;
+    public Dictionary<string, int> Stats = new Dictionary<string, int>();
+    public List<string> CollectedPrizes = new List<string>();
+
+    public void IncrementStat(string key, int amount)
+    {
+        Stats[key] = GetStat(key) + amount;
+    }
+
+    public int GetStat(string key)
+    {
+        int value;
+        Stats.TryGetValue(key, out value);
+        return value;
+    }
+
+    public bool HasCollectedPrize(string key)
+    {
+        return CollectedPrizes.Contains(key);
+    }
 }
