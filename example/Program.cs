@@ -56,6 +56,11 @@ public static class Program
                 float[] p = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
                 Flick(new Vector3(p[0], p[1], 0), new Vector3(p[2], p[3], 0));
                 break;
+            case "conflict":
+                Grid.cloudSyncManager.OnResolveConflict += OnResolveConflict;
+                PlayerData cloud = new PlayerData { Coins = int.Parse(words[1]), DataTimestamp = DateTime.Parse(words[2], CultureInfo.InvariantCulture) };
+                Grid.cloudSyncManager.HandleConflict(AccountManager.Instance.SaveData, cloud);
+                break;
             case "state": State(); break;
             case "quit": Host.Quit(); break;
             default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -79,6 +84,12 @@ public static class Program
         Host.Step();
         foreach (Ball ball in ready.Where(b => b.IsThrown)) Flight.Throw(ball);
         while (Flight.Flying) Host.Step();
+    }
+
+    /// <summary>The cloud layer is told how the conflict is settled.</summary>
+    static void OnResolveConflict(Lanretor.PlayFab.PlayFabSyncResolution resolution)
+    {
+        Console.WriteLine("cloud sync resolved: " + resolution);
     }
 
     static GameObject Find(string name)
@@ -128,6 +139,10 @@ public static class Program
         Console.WriteLine("balls: " + string.Join(", ", game.ballManager.balls.Select(b => b.BallType + (b.IsThrown ? " (thrown)" : ""))));
         PrizeItem prize = (bool)Scene.Get(bonus, "_isShowing") ? (PrizeItem)Scene.Get(bonus, "_currentPrizeShown") : null;
         Console.WriteLine("bonus round " + (bonus.IsActivated ? "on" : "off") + (prize != null ? ", prize " + prize.key : "") + "; won this game: " + game.CoinsEarned + " coins, " + game.PrizesCollected + " prizes");
+        foreach (BaseModal modal in Host.Objects.Select(o => o.GetComponent<BaseModal>()).Where(m => m != null && m.gameObject.activeInHierarchy && m.anim.state != null && m.anim.state != "hideTrigger"))
+            Console.WriteLine("open modal " + modal.name + ": " + string.Join(" | ", modal.GetComponentsInChildren<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != "").Select(t => t.text)));
+        if (Application.openedURL != null) Console.WriteLine("last URL opened: " + Application.openedURL);
+        if (UnityEngine.SceneManagement.SceneManager.loadedScene != null) Console.WriteLine("scene loaded: " + UnityEngine.SceneManagement.SceneManager.loadedScene);
         PlayerData data = AccountManager.Instance.SaveData;
         Console.WriteLine("coins " + data.Coins + ", prizes: " + string.Join(", ", data.CollectedPrizes) + "; stats: " + string.Join(", ", data.Stats.Select(s => s.Key + "=" + s.Value)));
     }

@@ -45,6 +45,7 @@ public class AccountManager : MonoBehaviour
             manager.SaveData();
         }
 
+        _saveData.DataTimestamp = System.DateTime.Now;
         Directory.CreateDirectory(Application.persistentDataPath);
         File.WriteAllText(SavePath, JsonUtility.ToJson(_saveData));
     }

@@ -10,6 +10,11 @@ public class Grid : MonoBehaviour
     public static RewardsManager rewardsManager;
     public static PrizeManager prizeManager;
     public static CoinManager coinManager;
+    public static ModalManager modalManager;
+    public static LanguageController languageController;
+    public static CloudSyncManager cloudSyncManager;
+    public static GrantPermissionManager grantPermissionManager;
+    public static GameManager gameManager;
 
     void Awake()
     {
@@ -18,5 +23,10 @@ public class Grid : MonoBehaviour
         rewardsManager = GetComponentInChildren<RewardsManager>();
         prizeManager = GetComponentInChildren<PrizeManager>();
         coinManager = GetComponentInChildren<CoinManager>();
+        modalManager = GetComponentInChildren<ModalManager>();
+        languageController = GetComponentInChildren<LanguageController>();
+        cloudSyncManager = GetComponentInChildren<CloudSyncManager>();
+        grantPermissionManager = GetComponentInChildren<GrantPermissionManager>();
+        gameManager = GetComponentInChildren<GameManager>();
     }
 }

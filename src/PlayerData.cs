@@ -8,6 +8,8 @@ using System.Collections.Generic;
 public class PlayerData
 {
     public int Coins;
+    /// <summary>When the save was last written.</summary>
+    public DateTime DataTimestamp;
     public bool IsMusicEnabled = true;
     public bool IsSFXEnabled = true;
     public Dictionary<string, int> Stats = new Dictionary<string, int>();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -7,4 +8,11 @@ public class RewardsManager : MonoBehaviour
 {
     /// <summary>Coins paid in place of a toy the player already has.</summary>
     public int duplicatePrizeReward = 25;
+
+    public List<PowerupRewardData> powerupRewards;
+
+    public PowerupRewardData GetRewardForPowerup(PowerupType powerupType)
+    {
+        return powerupRewards.Find(x => x.powerupType == powerupType);
+    }
 }

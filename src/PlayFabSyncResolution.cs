@@ -1,0 +1,11 @@
+namespace Lanretor.PlayFab
+{
+    /// <summary>
+    /// How a conflict between the device's save and the cloud's is settled.
+    /// </summary>
+    public enum PlayFabSyncResolution
+    {
+        KeepLocalAndOverwriteCloud,
+        OverwriteLocalAndKeepCloud
+    }
+}
