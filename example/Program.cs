@@ -141,6 +141,8 @@ public static class Program
         Console.WriteLine("bonus round " + (bonus.IsActivated ? "on" : "off") + (prize != null ? ", prize " + prize.key : "") + "; won this game: " + game.CoinsEarned + " coins, " + game.PrizesCollected + " prizes");
         foreach (BaseModal modal in Host.Objects.Select(o => o.GetComponent<BaseModal>()).Where(m => m != null && m.gameObject.activeInHierarchy && m.anim.state != null && m.anim.state != "hideTrigger"))
             Console.WriteLine("open modal " + modal.name + ": " + string.Join(" | ", modal.GetComponentsInChildren<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != "").Select(t => t.text)));
+        foreach (CellItem cell in Host.Objects.Select(o => o.GetComponent<CellItem>()).Where(c => c != null && c.gameObject.activeInHierarchy))
+            Console.WriteLine("  " + cell.name + (cell.obtainedRoot.activeSelf ? " earned" : "") + (cell.GetComponent<Animator>().state != null ? " (animated)" : ""));
         if (Application.openedURL != null) Console.WriteLine("last URL opened: " + Application.openedURL);
         if (UnityEngine.SceneManagement.SceneManager.loadedScene != null) Console.WriteLine("scene loaded: " + UnityEngine.SceneManagement.SceneManager.loadedScene);
         PlayerData data = AccountManager.Instance.SaveData;

@@ -15,6 +15,8 @@ public class Grid : MonoBehaviour
     public static CloudSyncManager cloudSyncManager;
     public static GrantPermissionManager grantPermissionManager;
     public static GameManager gameManager;
+    public static DailyRewardManager dailyRewardManager;
+    public static RewardHandler rewardHandler;
 
     void Awake()
     {
@@ -28,5 +30,7 @@ public class Grid : MonoBehaviour
         cloudSyncManager = GetComponentInChildren<CloudSyncManager>();
         grantPermissionManager = GetComponentInChildren<GrantPermissionManager>();
         gameManager = GetComponentInChildren<GameManager>();
+        dailyRewardManager = GetComponentInChildren<DailyRewardManager>();
+        rewardHandler = GetComponentInChildren<RewardHandler>();
     }
 }

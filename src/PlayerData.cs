@@ -14,6 +14,9 @@ public class PlayerData
     public bool IsSFXEnabled = true;
     public Dictionary<string, int> Stats = new Dictionary<string, int>();
     public List<string> CollectedPrizes = new List<string>();
+    /// <summary>The last daily reward day claimed, and when.</summary>
+    public int RewardDay;
+    public DateTime RewardDate;
 
     public void IncrementStat(string key, int amount)
     {

@@ -11,6 +11,11 @@ public class RewardsManager : MonoBehaviour
 
     public List<PowerupRewardData> powerupRewards;
 
+    public void AwardRewards(RewardData rewardData)
+    {
+        Grid.coinManager.AddCoin(rewardData.coins, true);
+    }
+
     public PowerupRewardData GetRewardForPowerup(PowerupType powerupType)
     {
         return powerupRewards.Find(x => x.powerupType == powerupType);

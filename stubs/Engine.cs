@@ -18,7 +18,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return Instantiate(original, null); }
 
         /// <summary>Copies the object with its children and components; references inside the copy
-        /// point at the copy.</summary>
+        /// point at the copy, and each copy has lists and dictionaries of its own.</summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(object)original).gameObject;
@@ -40,13 +40,15 @@ namespace UnityEngine
                     Object found;
                     if (value is Object && map.TryGetValue((Object)value, out found))
                         f.SetValue(target, found);
-                    else if (value is IList && f.FieldType.IsGenericType && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
+                    else if (value is IList && !(value is Array))
                     {
-                        var list = (IList)Activator.CreateInstance(f.FieldType);
-                        foreach (Object item in (IList)value)
-                            list.Add(item != null && map.TryGetValue(item, out found) ? found : item);
+                        var list = (IList)Activator.CreateInstance(value.GetType());
+                        foreach (object item in (IList)value)
+                            list.Add(item is Object && map.TryGetValue((Object)item, out found) ? found : item);
                         f.SetValue(target, list);
                     }
+                    else if (value is IDictionary)
+                        f.SetValue(target, Activator.CreateInstance(value.GetType(), value));
                 }
         }
 

@@ -1,0 +1,5 @@
+public enum CellType
+{
+    Normal,
+    Large
+}
