@@ -15,7 +15,7 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         Scene.Load();
-        Console.WriteLine("ready: type a command (start, flick, pause, resume, stop, wait, click, type, state, quit)");
+        Console.WriteLine("ready: type a command (start, flick, pause, resume, stop, wait, click, type, conflict, sync, cancel-login, state, quit)");
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -61,6 +61,8 @@ public static class Program
                 PlayerData cloud = new PlayerData { Coins = int.Parse(words[1]), DataTimestamp = DateTime.Parse(words[2], CultureInfo.InvariantCulture) };
                 Grid.cloudSyncManager.HandleConflict(AccountManager.Instance.SaveData, cloud);
                 break;
+            case "sync": Grid.rewardsManager.SyncRewards(); break;
+            case "cancel-login": PocketArcade.Facebook.FacebookManager.Instance.cancelNextLogin = true; break;
             case "state": State(); break;
             case "quit": Host.Quit(); break;
             default: Console.WriteLine("unknown command: " + words[0]); break;
@@ -143,6 +145,7 @@ public static class Program
             Console.WriteLine("open modal " + modal.name + ": " + string.Join(" | ", modal.GetComponentsInChildren<Text>().Where(t => t.gameObject.activeInHierarchy && t.text != "").Select(t => t.text)));
         foreach (CellItem cell in Host.Objects.Select(o => o.GetComponent<CellItem>()).Where(c => c != null && c.gameObject.activeInHierarchy))
             Console.WriteLine("  " + cell.name + (cell.obtainedRoot.activeSelf ? " earned" : "") + (cell.GetComponent<Animator>().state != null ? " (animated)" : ""));
+        if (Grid.spinner.spinnerObject.activeSelf) Console.WriteLine("spinner showing");
         if (Application.openedURL != null) Console.WriteLine("last URL opened: " + Application.openedURL);
         if (UnityEngine.SceneManagement.SceneManager.loadedScene != null) Console.WriteLine("scene loaded: " + UnityEngine.SceneManagement.SceneManager.loadedScene);
         PlayerData data = AccountManager.Instance.SaveData;

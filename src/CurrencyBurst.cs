@@ -10,7 +10,7 @@ public class CurrencyBurst : MonoBehaviour
 {
     public Image particlePrefab;
     public float flyTime = 0.5f;
-    public float interval = 0.05f;
+    public float interval = 0.02f;
 
     public List<Image> particles = new List<Image>();
 

@@ -17,6 +17,7 @@ public class Grid : MonoBehaviour
     public static GameManager gameManager;
     public static DailyRewardManager dailyRewardManager;
     public static RewardHandler rewardHandler;
+    public static Spinner spinner;
 
     void Awake()
     {
@@ -32,5 +33,6 @@ public class Grid : MonoBehaviour
         gameManager = GetComponentInChildren<GameManager>();
         dailyRewardManager = GetComponentInChildren<DailyRewardManager>();
         rewardHandler = GetComponentInChildren<RewardHandler>();
+        spinner = GetComponentInChildren<Spinner>();
     }
 }

@@ -14,6 +14,7 @@ public class PlayerData
     public bool IsSFXEnabled = true;
     public Dictionary<string, int> Stats = new Dictionary<string, int>();
     public List<string> CollectedPrizes = new List<string>();
+    public List<string> ClaimedRewards = new List<string>();
     /// <summary>The last daily reward day claimed, and when.</summary>
     public int RewardDay;
     public DateTime RewardDate;

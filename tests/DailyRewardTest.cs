@@ -8,27 +8,25 @@ public class DailyRewardTest : GameTest
     DailyRewardModal daily => Find<DailyRewardModal>("DailyRewardModal");
     RewardModal reward => Find<RewardModal>("RewardModal");
 
-    static bool IsOpen(BaseModal m) { return m.gameObject.activeInHierarchy && m.anim.state != null && m.anim.state != "hideTrigger"; }
-
     [Fact]
     public void TodaysRewardIsClaimedOnceADay()
     {
         Run("click DailyRewardGroup Show", "wait 2");
-        Assert.True(IsOpen(daily));
+        Assert.True(IsOpen("DailyRewardModal"));
         Assert.Equal("Show", daily.CellItemForDay(1).GetComponent<Animator>().state);
-        Assert.True(IsOpen(reward));
+        Assert.True(IsOpen("RewardModal"));
         Assert.Equal("10", reward.coinsText.text);
         Assert.True(reward.watchAdButton.activeSelf);
 
         Run("click RewardModal Confirm", "wait 0.2");
         Assert.Equal(10, AccountManager.Instance.SaveData.Coins);
         Assert.Equal(1, AccountManager.Instance.SaveData.RewardDay);
-        Assert.False(IsOpen(reward));
+        Assert.False(IsOpen("RewardModal"));
         Assert.False(Find<DailyRewardModalGroup>("DailyRewardGroup").gameObject.activeSelf);
 
         Run("click DailyRewardGroup Show", "wait 2");
         Assert.Equal("Show", daily.CellItemForDay(1).GetComponent<Animator>().state);
-        Assert.False(IsOpen(reward));
+        Assert.False(IsOpen("RewardModal"));
     }
 
     [Fact]

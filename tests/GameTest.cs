@@ -26,6 +26,13 @@ public abstract class GameTest
         return string.Concat(commands.Select(Program.Run));
     }
 
+    /// <summary>The modal's show animation has played and its hide animation has not.</summary>
+    protected static bool IsOpen(string modal)
+    {
+        BaseModal m = Find<BaseModal>(modal);
+        return m.gameObject.activeInHierarchy && m.anim.state != null && m.anim.state != "hideTrigger";
+    }
+
     protected static T Find<T>(string name)
     {
         return Host.Objects.First(o => o.name == name).GetComponent<T>();

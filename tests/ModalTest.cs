@@ -4,12 +4,6 @@ using Xunit;
 
 public class ModalTest : GameTest
 {
-    static bool IsOpen(string modal)
-    {
-        BaseModal m = Find<BaseModal>(modal);
-        return m.gameObject.activeInHierarchy && m.anim.state == "showTrigger";
-    }
-
     [Fact]
     public void CloudSaveConflictIsSettledAsThePlayerPicksAndConfirms()
     {

@@ -1,2 +1,0 @@
-// Imported by the modals; the shared helpers they call are in the global namespace.
-namespace Lanretor.Util { }

@@ -1,0 +1,9 @@
+namespace PocketArcade.Facebook
+{
+    public enum LoginResult
+    {
+        Success,
+        Failed,
+        Cancelled
+    }
+}

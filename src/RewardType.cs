@@ -1,0 +1,4 @@
+public enum RewardType
+{
+    FB_Login
+}
