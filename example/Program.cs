@@ -48,10 +48,12 @@ public static class Program
                 field.text = string.Join(" ", words.Skip(2));
                 field.onEndEdit.Invoke(field.text);
                 break;
-            case "start": Click(Find("HoopMachine"), "StartGame", words.Skip(1).ToArray()); break;
-            case "pause": Click(Find("HoopMachine"), "PauseGame", words.Skip(1).ToArray()); break;
-            case "resume": Click(Find("HoopMachine"), "ResumeGame", words.Skip(1).ToArray()); break;
-            case "stop": Click(Find("HoopMachine"), "StopGame", words.Skip(1).ToArray()); break;
+            case "start":
+            case "pause":
+            case "resume":
+            case "stop":
+                Click(Find("HoopMachine"), char.ToUpper(words[0][0]) + words[0].Substring(1) + "Game", new string[0]);
+                break;
             case "flick":
                 float[] p = words.Skip(1).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
                 Flick(new Vector3(p[0], p[1], 0), new Vector3(p[2], p[3], 0));

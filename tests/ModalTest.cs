@@ -36,7 +36,8 @@ public class ModalTest : GameTest
     public void FeedbackOpensTheMailWithTheEscapedSubject()
     {
         Run("click FeedbackRequestModal Show", "wait 0.1", "click FeedbackRequestModal Confirm", "wait 0.1");
-        Assert.Equal("mailto:feedback@game-studio.example?subject=Feedback+for+Pocket+Arcade&body=", Application.openedURL);
+        string subject = FeedbackRequestModal.PA_MO_FEEDBACK_SUBJECT.Replace(' ', '+');
+        Assert.Equal("mailto:" + FeedbackRequestModal.PA_MO_FEEDBACK_TARGET + "?subject=" + subject + "&body=", Application.openedURL);
         Assert.False(IsOpen("FeedbackRequestModal"));
     }
 
