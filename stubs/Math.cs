@@ -7,7 +7,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -41,7 +40,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-        public static float Max(float a, float b) { return Math.Max(a, b); }
         public static int Max(int a, int b) { return Math.Max(a, b); }
         public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
