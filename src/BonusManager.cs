@@ -119,7 +119,7 @@ public class BonusManager : MonoBehaviour
             }
 
             // Example: chances 2, 1 and 1 give bands [0, 0.5), [0.5, 0.75) and [0.75, 1].
-            if (singleRandom >= lowLimit && singleRandom < highLimit)
+            if (singleRandom >= lowLimit && (singleRandom < highLimit || highLimit == 1f))
             {
                 SelectPrize((PrizeType)i);
                 break;
@@ -201,6 +201,10 @@ public class BonusManager : MonoBehaviour
 		// Drops only the prize being shown; any others queued remain in activePrizes.
 		if (activePrizes.Contains(_currentPrizeShown))
 			activePrizes.Remove(_currentPrizeShown);
+
+		// The stopped routine would have ended the round; end it here unless a queued prize will.
+		if (_isShowing && activePrizes.Count == 0)
+			EndBonusRound();
 
 		_isShowing = false;
 	}

@@ -19,9 +19,9 @@ public class FeedbackRequestModal : BaseModal
     private void SendFeedback()
     {
         string mailto = PA_MO_FEEDBACK_TARGET;
-        // The subject is URL-escaped so spaces survive in the mailto query.
-        string escapedSubject = WWW.EscapeURL(PA_MO_FEEDBACK_SUBJECT);
-        string escapedBody = WWW.EscapeURL(string.Empty);
+        // The subject is percent-escaped so spaces survive in the mailto query.
+        string escapedSubject = System.Uri.EscapeDataString(PA_MO_FEEDBACK_SUBJECT);
+        string escapedBody = System.Uri.EscapeDataString(string.Empty);
         
         Application.OpenURL("mailto:" + mailto + "?subject=" + escapedSubject + "&body=" + escapedBody);
     }

@@ -55,11 +55,6 @@ namespace UnityEngine
         public static string ToJson(object obj) { return JsonSerializer.Serialize(obj, obj.GetType(), _options); }
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, _options); }
     }
-
-    public static class WWW
-    {
-        public static string EscapeURL(string s) { return System.Net.WebUtility.UrlEncode(s); }
-    }
 }
 
 namespace UnityEngine.Events

@@ -95,7 +95,7 @@ public class HoopGameTest : GameTest
     }
 
     [Fact]
-    public void PauseInTheBonusRoundKeepsTheUnthrownBallsAndStopsThePrize()
+    public void PauseInTheBonusRoundKeepsTheUnthrownBallsAndAPauseDuringThePrizeEndsTheRound()
     {
         StartBonusRound();
         Run(Miss, "pause");
@@ -107,7 +107,10 @@ public class HoopGameTest : GameTest
         Assert.True((bool)Scene.Get(bonus, "_isShowing"));
         Run("pause");
         Assert.False((bool)Scene.Get(bonus, "_isShowing"));
-        Assert.Equal(0, balls.CountBeforeDestroyed);
+        Assert.False(bonus.IsActivated);
+        Run("resume", "wait 0.1");
+        Assert.False(game.machine.IsStarted);
+        Assert.Empty(balls.balls);
     }
 
     [Fact]

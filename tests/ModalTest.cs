@@ -36,7 +36,7 @@ public class ModalTest : GameTest
     public void FeedbackOpensTheMailWithTheEscapedSubject()
     {
         Run("click FeedbackRequestModal Show", "wait 0.1", "click FeedbackRequestModal Confirm", "wait 0.1");
-        string subject = FeedbackRequestModal.PA_MO_FEEDBACK_SUBJECT.Replace(' ', '+');
+        string subject = FeedbackRequestModal.PA_MO_FEEDBACK_SUBJECT.Replace(" ", "%20");
         Assert.Equal("mailto:" + FeedbackRequestModal.PA_MO_FEEDBACK_TARGET + "?subject=" + subject + "&body=", Application.openedURL);
         Assert.False(IsOpen("FeedbackRequestModal"));
     }
