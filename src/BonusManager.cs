@@ -178,7 +178,7 @@ public class BonusManager : MonoBehaviour
         if (coinValue > 0)
         {
             // Takes the coin total before AddCoin so the burst counts up from the old balance.
-            PACurrencySpawner.Instance.SpawnDaily(prizeContainer.transform.position, (float)Grid.coinManager.Coins, new CurrencyValueCount(coinValue, 1f), "coins", 0);
+            PACurrencySpawner.Instance.SpawnDaily(prizeContainer.transform.position, Grid.coinManager.Coins, new CurrencyValueCount(coinValue, 1f), "coins", 0);
             Grid.coinManager.AddCoin(coinValue, false);
             gameManager.EarnCoin(coinValue);
         }

@@ -143,8 +143,7 @@ public class CurrencySpawner : MonoBehaviour
             end -= new Vector3(burstRect.anchoredPosition.x, burstRect.anchoredPosition.y, 0);
         }
         
-        Sprite sprite = particleSprite;
-        burst.LoadWithData(sprite, end, burstData);
+        burst.LoadWithData(particleSprite, end, burstData);
     }
 
     protected virtual CurrencyBurst CreateBurst(CurrencyBurstData data, GameObject burstToSpawn)

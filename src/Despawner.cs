@@ -15,7 +15,7 @@ public class Despawner : MonoBehaviour
 		  Ball ball = col.gameObject.GetComponent<Ball>();
 			
           // A ball that leaves without scoring breaks the streak, even when it was never thrown.
-          if (col.gameObject.GetComponent<Ball>().DidShoot == false)
+          if (ball.DidShoot == false)
             {
                 detector.BreakStreak();
             }

@@ -18,11 +18,10 @@ public class FeedbackRequestModal : BaseModal
 
     private void SendFeedback()
     {
-        string mailto = PA_MO_FEEDBACK_TARGET;
         // The subject is percent-escaped so spaces survive in the mailto query.
         string escapedSubject = System.Uri.EscapeDataString(PA_MO_FEEDBACK_SUBJECT);
-        string escapedBody = System.Uri.EscapeDataString(string.Empty);
+        string escapedBody = System.Uri.EscapeDataString(PA_MO_FEEDBACK_BODY);
         
-        Application.OpenURL("mailto:" + mailto + "?subject=" + escapedSubject + "&body=" + escapedBody);
+        Application.OpenURL("mailto:" + PA_MO_FEEDBACK_TARGET + "?subject=" + escapedSubject + "&body=" + escapedBody);
     }
 }
