@@ -31,7 +31,7 @@ public class BonusManager : MonoBehaviour
     private bool _isStarted;
     private bool _isActivated;
     private bool _isShowing;
-    private bool _hasfinished;
+    private bool _hasFinished;
 
     //Prize items
     List<PrizeItem> activePrizes;
@@ -279,7 +279,7 @@ public class BonusManager : MonoBehaviour
 
     public bool HasFinished
     {
-        get { return _hasfinished;}
-        set { _hasfinished = value; }
+        get { return _hasFinished;}
+        set { _hasFinished = value; }
     }
 }

@@ -93,10 +93,10 @@ public class CurrencySpawner : MonoBehaviour
 	
 	public static Vector3 PositionOnCanvas(Camera camera, RectTransform rectTransform, Vector3 position, float zDistance = 0.0f)
 	{
-		// Despite the variable name this is a screen position in pixels; subtracting half the rect
-		// size shifts it from a bottom-left origin to a centred one.
-		Vector2 viewportPosition = camera.WorldToScreenPoint(position);
-		Vector2 modifiedPosition = viewportPosition - rectTransform.sizeDelta / 2.0f;
+		// A screen position in pixels; subtracting half the rect size shifts it from a bottom-left
+		// origin to a centred one.
+		Vector2 screenPosition = camera.WorldToScreenPoint(position);
+		Vector2 modifiedPosition = screenPosition - rectTransform.sizeDelta / 2.0f;
 		return new Vector3(modifiedPosition.x , modifiedPosition.y, zDistance);
 	}
 
